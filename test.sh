@@ -3,12 +3,13 @@
 set -u
 cd "$(dirname "$0")"
 dotnet build src -nologo -v q || exit 1
-app=src/bin/Debug/net10.0/HttpClient dir=$(mktemp -d) url=http://127.0.0.1:8765 pass=0 fail=0
+port=8765 app=src/bin/Debug/net10.0/HttpClient dir=$(mktemp -d)
+url=http://127.0.0.1:$port pass=0 fail=0
 head -c 5000 /dev/urandom > "$dir/data.bin"
-python3 -m http.server 8765 -b 127.0.0.1 -d "$dir" >/dev/null 2>&1 &
+python3 -m http.server $port -b 127.0.0.1 -d "$dir" >/dev/null 2>&1 &
 server=$!
 trap 'kill $server; rm -rf "$dir"' EXIT
-for i in $(seq 100); do (: >/dev/tcp/127.0.0.1/8765) 2>/dev/null && break; sleep 0.1; done
+for i in $(seq 100); do (: >/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done
 check() { if eval "$2"; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL: $1: $out"; fi; }
 
 out=$($app "$dir/out.bin" $url/data.bin); rc=$?
